@@ -1,0 +1,77 @@
+using UnityEngine;
+
+/// <summary>
+/// Persistent music singleton that plays its tracks in turn.
+/// </summary>
+public class MusicManager : MonoBehaviour {
+
+    private static MusicManager instance = null;
+    public AudioClip[] songs;
+    public int currentSong;
+	void Awake() {
+		if (instance) {
+            DestroyImmediate(gameObject);
+        }
+        else {
+            DontDestroyOnLoad(gameObject);
+            instance = this;
+        }
+	}
+
+	void Start () {
+        DontDestroyOnLoad(gameObject);
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // A finished or stopped track is replaced on the next frame; the modulo keeps an
+        // out-of-range currentSong inside the array. An empty songs array divides by zero here.
+        if (!GetComponent<AudioSource>().isPlaying){
+            currentSong = currentSong % songs.Length;
+            GetComponent<AudioSource>().clip = songs[currentSong];
+            GetComponent<AudioSource>().Play();
+        }
+	}
+    void OnDestroy()
+    {
+        if (instance == this)
+        {
+            instance = null;
+        }
+    }
+
+    public void pauseMusic() {
+
+        // Disabling the source makes isPlaying false, but Update also stops running while the
+        // whole object is off, not just the source.
+        gameObject.GetComponent<AudioSource>().enabled = false;
+
+    }
+
+    public void resumeMusic()
+    {
+
+        gameObject.GetComponent<AudioSource>().enabled = true;
+
+    }
+
+    public void changeMusic() {
+
+        GetComponent<AudioSource>().Stop();
+
+        // Advance one track, wrapping from the last back to 0.
+        if (currentSong < songs.Length - 1)
+        {
+            currentSong++;
+        }
+        else {
+            currentSong = 0;
+        }
+
+        GetComponent<AudioSource>().clip = songs[currentSong];
+        GetComponent<AudioSource>().Play();
+
+
+    }
+}
