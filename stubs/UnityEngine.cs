@@ -88,17 +88,13 @@ namespace UnityEngine {
     public class Component : Object {
         public GameObject gameObject;
 
-        public Transform transform {
-            get { return gameObject.transform; }
-        }
-
         public T GetComponent<T>() {
             return gameObject.GetComponent<T>();
         }
 
         /// <summary>Searches this object, then its parents.</summary>
         public T GetComponentInParent<T>() {
-            for (Transform t = transform; t != null; t = t.parent) {
+            for (Transform t = gameObject.transform; t != null; t = t.parent) {
                 T found = t.gameObject.GetComponent<T>();
                 if (found != null) {
                     return found;
@@ -171,45 +167,43 @@ namespace UnityEngine {
     /// <summary>Int settings; Save writes them to a file in the program's folder, read back on the next launch.</summary>
     public static class PlayerPrefs {
         static readonly string path = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
-        static Dictionary<string, int> values;
+        static readonly Dictionary<string, int> values = load();
 
         static Dictionary<string, int> load() {
-            if (values == null) {
-                values = new Dictionary<string, int>();
-                if (File.Exists(path)) {
-                    foreach (string line in File.ReadAllLines(path)) {
-                        string[] pair = line.Split('=');
-                        values[pair[0]] = int.Parse(pair[1]);
-                    }
+            Dictionary<string, int> saved = new Dictionary<string, int>();
+            if (File.Exists(path)) {
+                foreach (string line in File.ReadAllLines(path)) {
+                    string[] pair = line.Split('=');
+                    saved[pair[0]] = int.Parse(pair[1]);
                 }
             }
-            return values;
+            return saved;
         }
 
         public static bool HasKey(string key) {
-            return load().ContainsKey(key);
+            return values.ContainsKey(key);
         }
 
         public static void SetInt(string key, int value) {
-            load()[key] = value;
+            values[key] = value;
         }
 
         public static int GetInt(string key) {
             int value;
-            load().TryGetValue(key, out value);
+            values.TryGetValue(key, out value);
             return value;
         }
 
         public static void Save() {
             List<string> lines = new List<string>();
-            foreach (KeyValuePair<string, int> pair in load()) {
+            foreach (KeyValuePair<string, int> pair in values) {
                 lines.Add(pair.Key + "=" + pair.Value);
             }
             File.WriteAllLines(path, lines);
         }
 
         public static void DeleteAll() {
-            load().Clear();
+            values.Clear();
         }
     }
 
