@@ -25,9 +25,13 @@ public class MusicManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // A finished or stopped track is replaced on the next frame; the modulo keeps an
-        // out-of-range currentSong inside the array. An empty songs array divides by zero here.
+        // A finished track is replaced by the next one on the next frame; the modulo wraps from
+        // the last back to 0 and keeps an out-of-range currentSong inside the array. A paused
+        // (disabled) source keeps its track. An empty songs array divides by zero here.
         if (!GetComponent<AudioSource>().isPlaying){
+            if (GetComponent<AudioSource>().enabled && GetComponent<AudioSource>().clip != null) {
+                currentSong++;
+            }
             currentSong = currentSong % songs.Length;
             GetComponent<AudioSource>().clip = songs[currentSong];
             GetComponent<AudioSource>().Play();
@@ -53,6 +57,7 @@ public class MusicManager : MonoBehaviour {
     {
 
         gameObject.GetComponent<AudioSource>().enabled = true;
+        gameObject.GetComponent<AudioSource>().Play();
 
     }
 

@@ -3,11 +3,12 @@ using SWS;
 
 /// <summary>
 /// Trigger zone that speeds animals up while they are inside it. One triggered flag serves the
-/// whole zone, so a second animal entering while another is inside is ignored until the first
-/// leaves.
+/// whole zone, so a second animal entering while another is inside is ignored, its exit too,
+/// until the first leaves.
 /// </summary>
 public class TriggerLogic : MonoBehaviour {
     bool triggered = false;
+    Collider triggeredBy;
     bool movementStarted = false;
     bool alreadyExited = false;
 	// Use this for initialization
@@ -89,15 +90,18 @@ public class TriggerLogic : MonoBehaviour {
                 triggered = true;
             }
             
+            if (triggered) {
+                triggeredBy = other;
+            }
         }
     }
 
     /// <summary>
-    /// Leaving drops any animal back to speed 1 and the walk animation; only the exit of a tagged
-    /// animal clears the flag.
+    /// Leaving drops the animal that set the flag back to speed 1 and the walk animation, and
+    /// clears the flag.
     /// </summary>
     public void OnTriggerExit(Collider other) {
-        if (triggered) {
+        if (triggered && other == triggeredBy) {
             if (other.gameObject.tag == "Zebra") {
 
                 other.GetComponentInParent<splineMove>().ChangeSpeed(1);

@@ -107,7 +107,7 @@ public class GameTests {
     }
 
     [Fact]
-    public void MusicRestartsTheCurrentSongChangesAndWrapsAndPauses() {
+    public void MusicPlaysTracksInTurnChangesAndWrapsAndPauses() {
         MusicManager music = manager<MusicManager>("MusicManager");
         AudioSource source = music.GetComponent<AudioSource>();
         music.songs = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
@@ -130,6 +130,12 @@ public class GameTests {
         music.resumeMusic();
         music.gameObject.SendMessage("Update");
         Assert.True(source.isPlaying);
+        Assert.Same(music.songs[0], source.clip);
+
+        source.Stop();
+        music.gameObject.SendMessage("Update");
+        Assert.Equal(1, music.currentSong);
+        Assert.Same(music.songs[1], source.clip);
     }
 
     [Fact]
@@ -197,5 +203,11 @@ public class GameTests {
         zone.SendMessage("OnTriggerEnter", foxCollider);
         Assert.Equal(6, fox.speed);
         Assert.True(fox.moveStarted);
+
+        zone.SendMessage("OnTriggerEnter", zebraCollider);
+        zone.SendMessage("OnTriggerExit", zebraCollider);
+        zone.SendMessage("OnTriggerExit", foxCollider);
+        Assert.Equal(1, fox.speed);
+        Assert.True(foxAnimation.IsPlaying("walk"));
     }
 }
