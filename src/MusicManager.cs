@@ -47,8 +47,8 @@ public class MusicManager : MonoBehaviour {
 
     public void pauseMusic() {
 
-        // Disabling the source makes isPlaying false, but Update also stops running while the
-        // whole object is off, not just the source.
+        // Disabling the source makes isPlaying false; Update keeps running but leaves the
+        // track in place until resumeMusic turns the source back on.
         gameObject.GetComponent<AudioSource>().enabled = false;
 
     }
