@@ -90,9 +90,7 @@ public class TriggerLogic : MonoBehaviour {
                 triggered = true;
             }
             
-            if (triggered) {
-                triggeredBy = other;
-            }
+            triggeredBy = other;
         }
     }
 
